@@ -1,0 +1,29 @@
+using CommonServiceCore.Models.Response;
+using CommonServiceCore.Service;
+using SettingsDriverCore.Models.Parameters;
+
+namespace SettingsDriverCore.Core.Struct.Transient
+{
+    /// <summary>
+    /// Contract for the email service; its operations are meant to act on the model given through
+    /// setEmailModel.
+    /// </summary>
+    public abstract class EmailServiceUow : ICommonServiceCore
+    {
+        public abstract ClientResponse Ativar();
+        public abstract ClientResponse checkRegisterRequestModel();
+        public abstract ClientResponse checkTableViewModel();
+        public abstract ClientResponse Criar();
+        public abstract ClientResponse CriarEmpty();
+        public abstract ClientResponse Editar();
+        public abstract ClientResponse Inativar();
+        public abstract ClientResponse Listar();
+        public abstract ClientResponse ListarTodos();
+        public abstract void setRegisterRequestModel(CommonServiceCore.Model.Parameters.RegisterRequestModel parametrosRegisterRequestModel);
+        public abstract void setTableViewModel(CommonServiceCore.Model.Parameters.TableViewModel parametrosTableViewModel);
+        /// <summary>
+        /// Supplies the email model that the operations of an implementing service read.
+        /// </summary>
+        public abstract void setEmailModel(EmailModel emailModel);
+    }
+}
