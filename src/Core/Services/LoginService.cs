@@ -130,5 +130,45 @@ namespace SettingsDriverCore.Core.Services
         {
             this.tokenModel = tokenModel;
         }
+
+        public override ClientResponse Criar()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse CriarEmpty()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse Listar()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse ListarTodos()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse checkRegisterRequestModel()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse checkTableViewModel()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void setRegisterRequestModel(RegisterRequestModel parametrosRegisterRequestModel)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void setTableViewModel(TableViewModel parametrosTableViewModel)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -154,5 +154,45 @@ namespace SettingsDriverCore.Core.Services
         {
             this.servidorModel = servidorModel;
         }
+
+        public override ClientResponse Ativar()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse CriarEmpty()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse Editar()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse Listar()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse checkRegisterRequestModel()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override ClientResponse checkTableViewModel()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void setRegisterRequestModel(RegisterRequestModel parametrosRegisterRequestModel)
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void setTableViewModel(TableViewModel parametrosTableViewModel)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

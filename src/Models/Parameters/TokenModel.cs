@@ -1,0 +1,7 @@
+namespace SettingsDriverCore.Models.Parameters
+{
+    public class TokenModel
+    {
+        public string token { get; set; }
+    }
+}
