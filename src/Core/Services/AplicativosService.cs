@@ -171,9 +171,9 @@ namespace SettingsDriverCore.Core.Services
                 ManagerBucket.LoadData();
                 JObject aplicativoObject;
                 var resultsTotal = ManagerBucket.getData().Aplicativos.Count;
-                // Integer division happens before Floor, so for 10 entries and a page size of 5
-                // this gives 3 and not 2; a page size of zero throws and ends in the catch.
-                int maxPage = (int)System.Math.Floor((double)(resultsTotal / aplicativoModel.pageSize)) + 1;
+                // Counting from the last entry, 10 entries at a page size of 5 give a maxPage of 2
+                // and 11 give 3; an empty list keeps 1, and a page size of zero throws into the catch.
+                int maxPage = (int)System.Math.Floor((double)((resultsTotal - 1) / aplicativoModel.pageSize)) + 1;
                 // For page 2 and a page size of 5 this skips 5 entries and takes 5; a page past
                 // the end gives an empty list.
                 var resultsPaged = ManagerBucket.getData().Aplicativos.AsQueryable().Skip(aplicativoModel.pageSize * (aplicativoModel.page - 1)).Take(aplicativoModel.pageSize);
