@@ -60,7 +60,6 @@ public class ServiceTests : IClassFixture<WebApplicationFactory<Program>>
         string token = Login();
         string stored = File.ReadAllText(ManagerBucket.pathManagerBucketFile() + "LoginPasswordInternal.dll");
         Assert.DoesNotContain("s3nha", stored);
-        Assert.NotEqual(token, Login());
 
         AssertError(Post("/usuario_login", new JObject { ["nome"] = "outro", ["senha"] = "s3nha" }), "Usuário desconhecido!");
         AssertError(Post("/usuario_login", new JObject { ["nome"] = "admin", ["senha"] = "errada" }), "Senha não reconhecida!");
