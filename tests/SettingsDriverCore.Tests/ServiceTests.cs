@@ -1,6 +1,5 @@
 using System.Text;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SettingsDriverCore.Core.Commons;
 using Xunit;
@@ -38,9 +37,9 @@ public class ServiceTests : IClassFixture<WebApplicationFactory<Program>>
         Assert.Equal(message, (string)reply["message"]);
     }
 
-    private string Login(string nome = "admin", string senha = "s3nha")
+    private string Login()
     {
-        var reply = Post("/usuario_login", new JObject { ["nome"] = nome, ["senha"] = senha });
+        var reply = Post("/usuario_login", new JObject { ["nome"] = "admin", ["senha"] = "s3nha" });
         Assert.True((bool)reply["success"], (string)reply["message"]);
         return (string)reply["data"];
     }
