@@ -53,16 +53,17 @@ namespace SettingsDriverCore.Core.Commons
         {
             DataDefense dataDefense = new DataDefense();
             dataDefense.setConfiguration();
-            int randomInt = System.Security.Cryptography.RandomNumberGenerator.GetInt32(99999);
+            string randomValue;
             redisDriver.openChannel();
             string keyExtended;
             string result;
             do
             {
-                keyExtended = dataDefense.Encrypt(randomInt.ToString());
+                randomValue = Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(16));
+                keyExtended = dataDefense.Encrypt(randomValue);
                 result = redisDriver.load(keyExtended);
             } while (result != null && result.Trim().Length >= 1);
-            redisDriver.save(keyExtended, randomInt.ToString(), 3600);
+            redisDriver.save(keyExtended, randomValue, 3600);
             redisDriver.closeChannel();
             return keyExtended;
         }
