@@ -24,6 +24,6 @@ namespace SettingsDriverCore.Core.Struct.Transient
         /// <summary>
         /// Supplies the server model that the operations of an implementing service read.
         /// </summary>
-        public abstract void setServidorModel(ServidorModel bancoDadosModel);
+        public abstract void setServidorModel(ServidorModel servidorModel);
     }
 }
