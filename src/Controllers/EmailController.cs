@@ -22,8 +22,8 @@ public class EmailController : Controller
     }
 
     [Route("/email_atualizar")]
-    public CommonServiceCore.Models.Response.ClientResponse Atualizar([FromBody] EmailModel EmailModel) { 
-        if(!userSession.isLogged(EmailModel.token))
+    public CommonServiceCore.Models.Response.ClientResponse Atualizar([FromBody] EmailModel emailModel) { 
+        if(!userSession.isLogged(emailModel.token))
         {
             (clientResponse).setErrorResponsePlain(); 
             (clientResponse).setMessage("Essa operação necessita de login!"); 
@@ -31,13 +31,13 @@ public class EmailController : Controller
         }
         // Trim() is reached only when KeyName is non-null, because || short-circuits. Null and
         // blank keys both get the same message.
-        if((EmailModel.KeyName == null) || EmailModel.KeyName.Trim().Length < 1)
+        if((emailModel.KeyName == null) || emailModel.KeyName.Trim().Length < 1)
         {
             (clientResponse).setErrorResponsePlain(); 
             (clientResponse).setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
-        (defaultService).setEmailModel(EmailModel);
+        (defaultService).setEmailModel(emailModel);
         // The update overwrites the stored response with the deactivation result. That result is
         // returned as-is if it carries an error.
         clientResponse = (defaultService).Inativar();
@@ -51,44 +51,44 @@ public class EmailController : Controller
     }
 
     [Route("/email_remover")]
-    public CommonServiceCore.Models.Response.ClientResponse Remover([FromBody] EmailModel EmailModel)
+    public CommonServiceCore.Models.Response.ClientResponse Remover([FromBody] EmailModel emailModel)
     {
-        if(!userSession.isLogged(EmailModel.token))
+        if(!userSession.isLogged(emailModel.token))
         {
             (clientResponse).setErrorResponsePlain(); 
             (clientResponse).setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
-        if((EmailModel.KeyName == null) || EmailModel.KeyName.Trim().Length < 1)
+        if((emailModel.KeyName == null) || emailModel.KeyName.Trim().Length < 1)
         {
             (clientResponse).setErrorResponsePlain(); 
             (clientResponse).setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setEmailModel(EmailModel);
+        (defaultService).setEmailModel(emailModel);
         // Removing means deactivating. The same call is the first step of an update.
         return (defaultService).Inativar();  
     }
 
     [Route("/email_criar")]
-    public CommonServiceCore.Models.Response.ClientResponse Criar([FromBody] EmailModel EmailModel){ 
-        if(!userSession.isLogged(EmailModel.token))
+    public CommonServiceCore.Models.Response.ClientResponse Criar([FromBody] EmailModel emailModel){ 
+        if(!userSession.isLogged(emailModel.token))
         {
             (clientResponse).setErrorResponsePlain(); 
             (clientResponse).setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
-        if((EmailModel.KeyName == null) || EmailModel.KeyName.Trim().Length < 1)
+        if((emailModel.KeyName == null) || emailModel.KeyName.Trim().Length < 1)
         {
             (clientResponse).setErrorResponsePlain(); 
             (clientResponse).setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setEmailModel(EmailModel); 
+        (defaultService).setEmailModel(emailModel); 
         return (defaultService).Criar(); 
     }
 
@@ -96,15 +96,15 @@ public class EmailController : Controller
     /// Only the login is required to list. No key is needed.
     /// </summary>
     [Route("/email_listartodos")]
-    public CommonServiceCore.Models.Response.ClientResponse Listar([FromBody] EmailModel EmailModel){
-        if(!userSession.isLogged(EmailModel.token))
+    public CommonServiceCore.Models.Response.ClientResponse Listar([FromBody] EmailModel emailModel){
+        if(!userSession.isLogged(emailModel.token))
         {
             (clientResponse).setErrorResponsePlain(); 
             (clientResponse).setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
 
-        (defaultService).setEmailModel(EmailModel);
+        (defaultService).setEmailModel(emailModel);
         return (defaultService).ListarTodos(); 
     }
 }

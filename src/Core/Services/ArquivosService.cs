@@ -81,12 +81,12 @@ namespace SettingsDriverCore.Core.Services
                     return clientResponse;
                 }
 
-                ArquivosSistemaEntity aquivosSistemaEntity = new ArquivosSistemaEntity();
-                aquivosSistemaEntity.KeyName = arquivosSistemaModel.KeyName;
-                aquivosSistemaEntity.Name = arquivosSistemaModel.Name;
-                aquivosSistemaEntity.Path = arquivosSistemaModel.Path;               
+                ArquivosSistemaEntity arquivosSistemaEntity = new ArquivosSistemaEntity();
+                arquivosSistemaEntity.KeyName = arquivosSistemaModel.KeyName;
+                arquivosSistemaEntity.Name = arquivosSistemaModel.Name;
+                arquivosSistemaEntity.Path = arquivosSistemaModel.Path;               
 
-                ManagerBucket.getData().Arquivos.Add(aquivosSistemaEntity);
+                ManagerBucket.getData().Arquivos.Add(arquivosSistemaEntity);
 
                 // If the save throws, the catch returns an error while the entry stays in the list
                 // held in memory.

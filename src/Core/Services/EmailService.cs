@@ -50,11 +50,11 @@ namespace SettingsDriverCore.Core.Services
                     return clientResponse;
                 }
                 
-                EmailEntity masterShopEntity = new EmailEntity();
-                masterShopEntity.FromEmail = emailModel.FromEmail;
-                masterShopEntity.UsernameEmail = emailModel.UsernameEmail;
-                masterShopEntity.KeyName = emailModel.KeyName;
-                ManagerBucket.getData().Emails.Add(masterShopEntity);
+                EmailEntity emailEntity = new EmailEntity();
+                emailEntity.FromEmail = emailModel.FromEmail;
+                emailEntity.UsernameEmail = emailModel.UsernameEmail;
+                emailEntity.KeyName = emailModel.KeyName;
+                ManagerBucket.getData().Emails.Add(emailEntity);
                 ManagerBucket.SaveData();
 
                 this.clientResponse.setSuccessResponsePlain();

@@ -85,10 +85,10 @@ namespace SettingsDriverCore.Core.Services
             try
             {
                 this.clientResponse.clear();
-                bool respondionLogadoSincr0 = userSession.Renew(tokenModel.token, 3600);
+                bool sessaoRenovada = userSession.Renew(tokenModel.token, 3600);
                 this.clientResponse.setSuccessResponsePlain();
                 this.clientResponse.setMessage("OK");
-                if(respondionLogadoSincr0 == false)
+                if(sessaoRenovada == false)
                 {
                     this.clientResponse.setErrorResponsePlain();
                     this.clientResponse.setMessage("Sessão inexistente, por favor realize o login!");

@@ -45,13 +45,13 @@ namespace SettingsDriverCore.Core.Services
                     return clientResponse;
                 }
                 
-                ServidorEntity masterShopEntity = new ServidorEntity();
-                masterShopEntity.isProduction = servidorModel.isProduction;
-                masterShopEntity.AddrProduction = servidorModel.AddrProduction;
-                masterShopEntity.AddrDesenvelopment = servidorModel.AddrDesenvelopment;
-                masterShopEntity.KeyName = servidorModel.KeyName;
+                ServidorEntity servidorEntity = new ServidorEntity();
+                servidorEntity.isProduction = servidorModel.isProduction;
+                servidorEntity.AddrProduction = servidorModel.AddrProduction;
+                servidorEntity.AddrDesenvelopment = servidorModel.AddrDesenvelopment;
+                servidorEntity.KeyName = servidorModel.KeyName;
 
-                ManagerBucket.getData().Servidores.Add(masterShopEntity);
+                ManagerBucket.getData().Servidores.Add(servidorEntity);
                 ManagerBucket.SaveData();
 
                 this.clientResponse.setSuccessResponsePlain();
