@@ -30,8 +30,8 @@ public class ArquivosController: Controller
         // login message, even with an empty key.
         if(!userSession.isLogged(arquivosSistemaModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
@@ -39,14 +39,14 @@ public class ArquivosController: Controller
         // test, which short-circuits, so a null key never throws here.
         if((arquivosSistemaModel.KeyName == null) || arquivosSistemaModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setArquivosSistemaModel(arquivosSistemaModel); 
+        defaultService.setArquivosSistemaModel(arquivosSistemaModel); 
         // The service acts on the model set just above. Setting it must come before this call.
-        return (defaultService).Criar(); 
+        return defaultService.Criar(); 
     }
 
     [Route("/arquivos_remover")]
@@ -54,20 +54,20 @@ public class ArquivosController: Controller
     {
         if(!userSession.isLogged(arquivosSistemaModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((arquivosSistemaModel.KeyName == null) || arquivosSistemaModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setArquivosSistemaModel(arquivosSistemaModel);
-        return (defaultService).Inativar();  
+        defaultService.setArquivosSistemaModel(arquivosSistemaModel);
+        return defaultService.Inativar();  
     }
 
     /// <summary>
@@ -78,13 +78,13 @@ public class ArquivosController: Controller
     {
         if(!userSession.isLogged(arquivosSistemaModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
 
-        (defaultService).setArquivosSistemaModel(arquivosSistemaModel);
-        return (defaultService).ListarTodos(); 
+        defaultService.setArquivosSistemaModel(arquivosSistemaModel);
+        return defaultService.ListarTodos(); 
     }
 
     /// <summary>
@@ -95,27 +95,27 @@ public class ArquivosController: Controller
         
         if(!userSession.isLogged(arquivosSistemaModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((arquivosSistemaModel.KeyName == null) || arquivosSistemaModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setArquivosSistemaModel(arquivosSistemaModel);
+        defaultService.setArquivosSistemaModel(arquivosSistemaModel);
         // If deactivation reports an error, creation is skipped, so a failed update never adds a
         // second entry. If creation fails after a successful deactivation, the old entry stays
         // inactive.
-        clientResponse = (defaultService).Inativar();
-        if((clientResponse).isErrorMessage()){
+        clientResponse = defaultService.Inativar();
+        if(clientResponse.isErrorMessage()){
             return clientResponse;
         }
 
-        return (defaultService).Criar(); 
+        return defaultService.Criar(); 
     }
 }

@@ -28,30 +28,30 @@ public class BancoDadosController: Controller
         // this line.
         if(!userSession.isLogged(bancoDadosModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         // A KeyName made only of spaces counts as missing. " " trims to length 0 and is rejected.
         if((bancoDadosModel.KeyName == null) || bancoDadosModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setBancoDadosModel(bancoDadosModel);
+        defaultService.setBancoDadosModel(bancoDadosModel);
         // An update deactivates the current entry first. Only when that call reports no error is
         // the new version created.
-        clientResponse = (defaultService).Inativar();
-        if((clientResponse).isErrorMessage()){
+        clientResponse = defaultService.Inativar();
+        if(clientResponse.isErrorMessage()){
             return clientResponse;
         }
 
         // Reached only after a successful deactivation, so the old and new entries are never both
         // active from this path.
-        return (defaultService).Criar(); 
+        return defaultService.Criar(); 
     }
 
     [Route("/bancodados_remover")]
@@ -59,41 +59,41 @@ public class BancoDadosController: Controller
     {
         if(!userSession.isLogged(bancoDadosModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((bancoDadosModel.KeyName == null) || bancoDadosModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setBancoDadosModel(bancoDadosModel);
+        defaultService.setBancoDadosModel(bancoDadosModel);
         // Removal only deactivates through the service. The controller never calls a delete.
-        return (defaultService).Inativar();  
+        return defaultService.Inativar();  
     }
 
     [Route("/bancodados_criar")]
     public CommonServiceCore.Models.Response.ClientResponse Criar([FromBody] BancoDadosModel bancoDadosModel){ 
         if(!userSession.isLogged(bancoDadosModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((bancoDadosModel.KeyName == null) || bancoDadosModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setBancoDadosModel(bancoDadosModel); 
-        return (defaultService).Criar(); 
+        defaultService.setBancoDadosModel(bancoDadosModel); 
+        return defaultService.Criar(); 
     }
 
     /// <summary>
@@ -103,12 +103,12 @@ public class BancoDadosController: Controller
     public CommonServiceCore.Models.Response.ClientResponse Listar([FromBody] BancoDadosModel bancoDadosModel){
         if(!userSession.isLogged(bancoDadosModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
 
-        (defaultService).setBancoDadosModel(bancoDadosModel);
-        return (defaultService).ListarTodos(); 
+        defaultService.setBancoDadosModel(bancoDadosModel);
+        return defaultService.ListarTodos(); 
     }
 }

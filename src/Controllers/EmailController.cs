@@ -25,29 +25,29 @@ public class EmailController : Controller
     public CommonServiceCore.Models.Response.ClientResponse Atualizar([FromBody] EmailModel emailModel) { 
         if(!userSession.isLogged(emailModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         // Trim() is reached only when KeyName is non-null, because || short-circuits. Null and
         // blank keys both get the same message.
         if((emailModel.KeyName == null) || emailModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
-        (defaultService).setEmailModel(emailModel);
+        defaultService.setEmailModel(emailModel);
         // The update overwrites the stored response with the deactivation result. That result is
         // returned as-is if it carries an error.
-        clientResponse = (defaultService).Inativar();
-        if((clientResponse).isErrorMessage()){
+        clientResponse = defaultService.Inativar();
+        if(clientResponse.isErrorMessage()){
             return clientResponse;
         }
 
         // Creation runs only after deactivation succeeded. A failure here leaves the previous
         // entry inactive.
-        return (defaultService).Criar(); 
+        return defaultService.Criar(); 
     }
 
     [Route("/email_remover")]
@@ -55,41 +55,41 @@ public class EmailController : Controller
     {
         if(!userSession.isLogged(emailModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((emailModel.KeyName == null) || emailModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setEmailModel(emailModel);
+        defaultService.setEmailModel(emailModel);
         // Removing means deactivating. The same call is the first step of an update.
-        return (defaultService).Inativar();  
+        return defaultService.Inativar();  
     }
 
     [Route("/email_criar")]
     public CommonServiceCore.Models.Response.ClientResponse Criar([FromBody] EmailModel emailModel){ 
         if(!userSession.isLogged(emailModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((emailModel.KeyName == null) || emailModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setEmailModel(emailModel); 
-        return (defaultService).Criar(); 
+        defaultService.setEmailModel(emailModel); 
+        return defaultService.Criar(); 
     }
 
     /// <summary>
@@ -99,12 +99,12 @@ public class EmailController : Controller
     public CommonServiceCore.Models.Response.ClientResponse Listar([FromBody] EmailModel emailModel){
         if(!userSession.isLogged(emailModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
 
-        (defaultService).setEmailModel(emailModel);
-        return (defaultService).ListarTodos(); 
+        defaultService.setEmailModel(emailModel);
+        return defaultService.ListarTodos(); 
     }
 }

@@ -27,28 +27,28 @@ public class ServidorController : Controller
         // reaches the service.
         if(!userSession.isLogged(servidorModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         // A whitespace-only KeyName is treated as missing, the same as null or empty.
         if((servidorModel.KeyName == null) || servidorModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
-        (defaultService).setServidorModel(servidorModel);
+        defaultService.setServidorModel(servidorModel);
         // Update step one: deactivate the existing entry. Any error from this call is returned
         // without creating anything.
-        clientResponse = (defaultService).Inativar();
-        if((clientResponse).isErrorMessage()){
+        clientResponse = defaultService.Inativar();
+        if(clientResponse.isErrorMessage()){
             return clientResponse;
         }
 
         // Update step two runs only after step one succeeded. If it fails, the old entry is left
         // inactive.
-        return (defaultService).Criar(); 
+        return defaultService.Criar(); 
     }
 
     [Route("/servidor_criar")]
@@ -56,20 +56,20 @@ public class ServidorController : Controller
         
         if(!userSession.isLogged(servidorModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((servidorModel.KeyName == null) || servidorModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setServidorModel(servidorModel); 
-        return (defaultService).Criar(); 
+        defaultService.setServidorModel(servidorModel); 
+        return defaultService.Criar(); 
     }
 
     [Route("/servidor_remover")]
@@ -77,33 +77,33 @@ public class ServidorController : Controller
     {
         if(!userSession.isLogged(servidorModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
         
         if((servidorModel.KeyName == null) || servidorModel.KeyName.Trim().Length < 1)
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Nome da chave não informado!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Nome da chave não informado!"); 
             return clientResponse;   
         }
         
-        (defaultService).setServidorModel(servidorModel);
+        defaultService.setServidorModel(servidorModel);
         // Removal is a deactivation, matching the first step of an update.
-        return (defaultService).Inativar();  
+        return defaultService.Inativar();  
     }
 
     [Route("/servidor_listartodos")]
     public CommonServiceCore.Models.Response.ClientResponse Listar([FromBody] ServidorModel servidorModel){
         if(!userSession.isLogged(servidorModel.token))
         {
-            (clientResponse).setErrorResponsePlain(); 
-            (clientResponse).setMessage("Essa operação necessita de login!"); 
+            clientResponse.setErrorResponsePlain(); 
+            clientResponse.setMessage("Essa operação necessita de login!"); 
             return clientResponse;
         }
 
-        (defaultService).setServidorModel(servidorModel);
-        return (defaultService).ListarTodos(); 
+        defaultService.setServidorModel(servidorModel);
+        return defaultService.ListarTodos(); 
     }
 }

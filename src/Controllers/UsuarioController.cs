@@ -18,22 +18,22 @@ public class UsuarioController : Controller
 
     [Route("/usuario_login")]
     public CommonServiceCore.Models.Response.ClientResponse Logar([FromBody] LoginModel loginModel){
-        (defaultService).setLoginModel(loginModel);
+        defaultService.setLoginModel(loginModel);
         // Login activates a session from the supplied credentials.
-        return (defaultService).Ativar(); 
+        return defaultService.Ativar(); 
     }
 
     [Route("/usuario_logout")]
     public CommonServiceCore.Models.Response.ClientResponse Deslogar([FromBody] TokenModel tokenModel){
-        (defaultService).setTokenModel(tokenModel);
+        defaultService.setTokenModel(tokenModel);
         // Logout deactivates the session tied to the given token.
-        return (defaultService).Inativar();
+        return defaultService.Inativar();
     }
 
     [Route("/usuario_sincronizar")]
     public CommonServiceCore.Models.Response.ClientResponse Sincronizar([FromBody] TokenModel tokenModel){
-        (defaultService).setTokenModel(tokenModel);
+        defaultService.setTokenModel(tokenModel);
         // Refreshes the existing session identified by the token rather than starting a new one.
-        return (defaultService).Editar();
+        return defaultService.Editar();
     } 
 }

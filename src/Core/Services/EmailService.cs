@@ -35,7 +35,7 @@ namespace SettingsDriverCore.Core.Services
             try
             {
                 this.clientResponse.clear();
-                if (((emailModel.KeyName == null) || (emailModel.KeyName.Trim().Length < 1)))
+                if (emailModel.KeyName == null || emailModel.KeyName.Trim().Length < 1)
                 {
                     this.clientResponse.setErrorResponsePlain();
                     this.clientResponse.setMessage("Nome da entidade do email não informado!");
@@ -74,7 +74,7 @@ namespace SettingsDriverCore.Core.Services
             try
             {
                 this.clientResponse.clear();
-                if (((emailModel.KeyName == null) || (emailModel.KeyName.Trim().Length < 1)))
+                if (emailModel.KeyName == null || emailModel.KeyName.Trim().Length < 1)
                 {
                     this.clientResponse.setErrorResponsePlain();
                     this.clientResponse.setMessage("Nome da entidade do email não informado!");

@@ -30,7 +30,7 @@ namespace SettingsDriverCore.Core.Services
             try
             {
                 this.clientResponse.clear();
-                if (((servidorModel.KeyName == null) || (servidorModel.KeyName.Trim().Length < 1)))
+                if (servidorModel.KeyName == null || servidorModel.KeyName.Trim().Length < 1)
                 {
                     this.clientResponse.setErrorResponsePlain();
                     this.clientResponse.setMessage("Nome da entidade do servidors não informado!");
@@ -71,7 +71,7 @@ namespace SettingsDriverCore.Core.Services
             try
             {
                 this.clientResponse.clear();
-                if (((servidorModel.KeyName == null) || (servidorModel.KeyName.Trim().Length < 1)))
+                if (servidorModel.KeyName == null || servidorModel.KeyName.Trim().Length < 1)
                 {
                     this.clientResponse.setErrorResponsePlain();
                     this.clientResponse.setMessage("Nome da entidade do servidor não informado!");
