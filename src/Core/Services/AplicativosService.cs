@@ -173,7 +173,7 @@ namespace SettingsDriverCore.Core.Services
                 var resultsTotal = ManagerBucket.getData().Aplicativos.Count;
                 // Counting from the last entry, 10 entries at a page size of 5 give a maxPage of 2
                 // and 11 give 3; an empty list keeps 1, and a page size of zero throws into the catch.
-                int maxPage = (int)System.Math.Floor((double)((resultsTotal - 1) / aplicativoModel.pageSize)) + 1;
+                int maxPage = (resultsTotal - 1) / aplicativoModel.pageSize + 1;
                 // For page 2 and a page size of 5 this skips 5 entries and takes 5; a page past
                 // the end gives an empty list.
                 var resultsPaged = ManagerBucket.getData().Aplicativos.AsQueryable().Skip(aplicativoModel.pageSize * (aplicativoModel.page - 1)).Take(aplicativoModel.pageSize);

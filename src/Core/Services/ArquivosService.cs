@@ -177,7 +177,7 @@ namespace SettingsDriverCore.Core.Services
                 var resultsTotal = ManagerBucket.getData().Arquivos.Count;
                 // Counting from the last entry, 10 entries at a page size of 5 give a maxPage of 2
                 // and 11 give 3; an empty list keeps 1, and a page size of zero throws into the catch.
-                int maxPage = (int)System.Math.Floor((double)((resultsTotal - 1) / arquivosSistemaModel.pageSize)) + 1;
+                int maxPage = (resultsTotal - 1) / arquivosSistemaModel.pageSize + 1;
                 // For page 3 and a page size of 4 this skips 8 entries and takes 4.
                 var resultsPaged = ManagerBucket.getData().Arquivos.AsQueryable().Skip(arquivosSistemaModel.pageSize * (arquivosSistemaModel.page - 1)).Take(arquivosSistemaModel.pageSize);
                 foreach (ArquivosSistemaEntity arquivosSistemaEntity in resultsPaged)

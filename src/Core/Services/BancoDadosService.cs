@@ -155,7 +155,7 @@ namespace SettingsDriverCore.Core.Services
                 var resultsTotal = ManagerBucket.getData().BancoDados.Count;
                 // Counting from the last entry, 10 entries at a page size of 5 give a maxPage of 2
                 // and 11 give 3; an empty list keeps 1, and a page size of zero throws into the catch.
-                int maxPage =(int)System.Math.Floor((double)((resultsTotal - 1) / bancoDadosModel.pageSize)) + 1;
+                int maxPage = (resultsTotal - 1) / bancoDadosModel.pageSize + 1;
                 // For page 2 and a page size of 10 this skips 10 entries and takes 10.
                 var resultsPaged = ManagerBucket.getData().BancoDados.AsQueryable().Skip(bancoDadosModel.pageSize * (bancoDadosModel.page - 1)).Take(bancoDadosModel.pageSize);
                 foreach (BancoDadosEntity bancoDadosEntity in resultsPaged)

@@ -113,7 +113,7 @@ namespace SettingsDriverCore.Core.Services
                 ManagerBucket.LoadData();
 
                 int results = ManagerBucket.getData().Emails.Count();
-                int maxPage = (int)Math.Floor((double)((results - 1) / emailModel.pageSize)) + 1;
+                int maxPage = (results - 1) / emailModel.pageSize + 1;
 
                 var subQuery = ManagerBucket.getData().Emails.AsQueryable()
                 .Skip(emailModel.pageSize * (emailModel.page - 1))

@@ -110,7 +110,7 @@ namespace SettingsDriverCore.Core.Services
                 ManagerBucket.LoadData();
 
                 int results = ManagerBucket.getData().Servidores.Count();
-                int maxPage = (int)Math.Floor((double)((results - 1) / servidorModel.pageSize)) + 1;
+                int maxPage = (results - 1) / servidorModel.pageSize + 1;
 
                 var subQuery = ManagerBucket.getData().Servidores.AsQueryable()
                 .Skip(servidorModel.pageSize * (servidorModel.page - 1))
