@@ -206,7 +206,7 @@ namespace SettingsDriverCore.Core.Services
             catch (System.Exception error)
             {
                 clientResponse.setErrorResponsePlain();
-                clientResponse.setMessage($"Erro na listagem dos aplicativos!");
+                clientResponse.setMessage("Erro na listagem dos aplicativos!");
                 return clientResponse;
             }
         }

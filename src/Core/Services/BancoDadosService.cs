@@ -189,7 +189,7 @@ namespace SettingsDriverCore.Core.Services
             catch (Exception error)
             {
                 clientResponse.setErrorResponsePlain();
-                clientResponse.setMessage($"Erro na listagem do banco de dados!");
+                clientResponse.setMessage("Erro na listagem do banco de dados!");
                 return clientResponse;
             }
         }
